@@ -11,6 +11,7 @@ namespace INTEX.DataBase.Tools
         {
         }
 
+        // One table layout serves every database version, so dbVersion is not read.
         public void SaveVKKOPF(DataRow row, string dbVersion) { Insert("VKKOPF", row); }
         public void SaveVKPOS(DataRow row, string dbVersion) { Insert("VKPOS", row); }
         public void SaveWDECK(DataRow row, string dbVersion) { Insert("WDECK", row); }
@@ -28,11 +29,11 @@ namespace INTEX.DataBase.Tools
         void Insert(string table, DataRow row)
         {
             string[] columns = row.Table.Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToArray();
-            OracleCommand or1 = new OracleCommand("INSERT INTO " + table + " (" + string.Join(", ", columns)
+            OracleCommand command = new OracleCommand("INSERT INTO " + table + " (" + string.Join(", ", columns)
                 + ") VALUES (:" + string.Join(", :", columns) + ")", Connection);
             foreach (string column in columns)
-                or1.Parameters.AddWithValue(":" + column, row[column]);
-            or1.ExecuteNonQuery();
+                command.Parameters.AddWithValue(":" + column, row[column]);
+            command.ExecuteNonQuery();
         }
     }
 }
