@@ -15,6 +15,7 @@ public class BATCHVKVVTests : IDisposable
 
     public void Dispose()
     {
+        EventDispatcher.Instance.Status -= status.Add;
         File.Delete(path);
     }
 
@@ -50,7 +51,6 @@ public class BATCHVKVVTests : IDisposable
     {
         BATCHVKVV job = Start(Example());
         Assert.True(job.Execute());
-        EventDispatcher.Instance.Status -= status.Add;
 
         Assert.Equal(DateTime.Now.ToString("yyyyMMdd"), job.ITXDATE);
         Assert.Equal(new[] { "插入销售单:C1--100300", "插入销售单行:001", "插入销售单行:002", "插入面料需求:001",
@@ -67,7 +67,6 @@ public class BATCHVKVVTests : IDisposable
         batch.Tables["VKKOPF"].Rows.Clear();
         BATCHVKVV job = Start(batch);
         Assert.False(job.Execute());
-        EventDispatcher.Instance.Status -= status.Add;
 
         Assert.Empty(status);
         Assert.Equal(0L, Query("select count(*) from VKPOS"));
@@ -77,7 +76,6 @@ public class BATCHVKVVTests : IDisposable
     public void ReSetTakesIntexmapAndKeepsItWithoutOne()
     {
         BATCHVKVV job = Start(Example());
-        EventDispatcher.Instance.Status -= status.Add;
         job.ReSet(new DataSet(), new DataSet());
 
         Assert.Equal("INTEX   ", job.UserID);
