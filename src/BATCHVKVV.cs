@@ -102,8 +102,6 @@ namespace WPFExcelReport
         /// </summary>
         public bool Execute(XDocument xdoc = null)
         {
-            bool b = false;
-
             // The database interface is created on first use and reused by later calls on this
             // instance.
             if (INTEXDBC == null)
@@ -119,8 +117,6 @@ namespace WPFExcelReport
             today = aDate.Year.ToString() + Right("00" + aDate.Month.ToString(), 2) + Right("00" + aDate.Day.ToString(), 2);
             ITXDATE = today;
 
-            DataSet ds = new DataSet();
-            DataSet ds2 = new DataSet();
             DataTable aTable = SetData.Tables["VKKOPF"];
             // Only the first VKKOPF row is written as the order header; an empty table stops
             // before any line, roll or delivery record is saved. A missing VKKOPF table throws
