@@ -110,8 +110,7 @@ namespace WPFExcelReport
                 INTEXDBC = new INTEXDBC(OracleDB, proxy);
             }
 
-            DateTime aDate;
-            aDate = DateTime.Now;
+            DateTime aDate = DateTime.Now;
             // Builds yyyyMMdd by left-padding month and day to two digits, e.g. 2024-3-7 gives
             // "20240307"; this overrides any ITXDATE taken from the mapping table in ReSet.
             today = aDate.Year.ToString() + Right("00" + aDate.Month.ToString(), 2) + Right("00" + aDate.Day.ToString(), 2);
