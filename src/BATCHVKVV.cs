@@ -60,7 +60,7 @@ namespace WPFExcelReport
         #endregion
 
 
-        #region "全局变量及其属性Y"
+        #region "全局变量及其属性"
 
         OracleCommand or1;
         public OracleConnection OracleDB; //数据库链接
@@ -87,7 +87,7 @@ namespace WPFExcelReport
         public string today = "";
         #endregion
 
-        #region "构造函数数Y"
+        #region "构造函数"
         public BATCHVKVV(OracleConnection _OracleDB, IntexReptServBLClient _proxy, string userID = "        ")
             : base(_OracleDB, _proxy, userID)
         {  //构造函数
